@@ -176,7 +176,7 @@ public class setup : MonoBehaviour
         {
             if (setup.p2set > 0)
             {
-                this.gTurn = 2;
+                this.gTurn = 3;
             }
         }
 
