@@ -12,6 +12,7 @@ namespace UnityEngine
         public const float step = 0.02f;
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<(GameObject go, float due)> destroys = new List<(GameObject, float)>();
+        static readonly List<(GameObject go, string message)> clicks = new List<(GameObject, string)>();
         static readonly List<Routine> routines = new List<Routine>();
         static readonly Dictionary<int, Action> levels = new Dictionary<int, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
@@ -46,7 +47,15 @@ namespace UnityEngine
             foreach (GameObject go in scene.ToArray()) Remove(go);
             routines.Clear();
             destroys.Clear();
+            clicks.Clear();
             pendingLevel = -1;
+        }
+
+        // A click or UI button: the message reaches the object in the next frame, after Start and
+        // before Update, as the engine's input events do.
+        public static void Send(GameObject go, string message)
+        {
+            clicks.Add((go, message));
         }
 
         public static void Run(float seconds)
@@ -67,6 +76,9 @@ namespace UnityEngine
                     c.started = true;
                     Call(c, "Start");
                 }
+            foreach (var click in clicks.ToArray())
+                foreach (Component c in click.go.components.ToArray()) Call(c, click.message);
+            clicks.Clear();
             Each(live, "Update");
             foreach (Routine r in routines.ToArray())
             {

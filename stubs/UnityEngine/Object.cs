@@ -67,7 +67,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj, float t)
         {
-            if (obj is GameObject go) Engine.destroys.Add((go, t));
+            if (obj is GameObject go) Engine.destroys.Add((go, Time.time + t));
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -119,11 +119,6 @@ namespace UnityEngine
         {
             activeSelf = value;
             if (value && !Engine.loading) Engine.Awake(this);
-        }
-
-        public void SendMessage(string methodName)
-        {
-            foreach (Component c in components.ToArray()) Engine.Call(c, methodName);
         }
 
         public static GameObject Find(string name)
