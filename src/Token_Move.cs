@@ -84,7 +84,7 @@ public class Token_Move : MonoBehaviour
 
     public Token_Move()
     {
-        this.cmove = 1;
+        this.cmove = 0;
     }
 
     public virtual void Start()
@@ -813,8 +813,7 @@ public class Token_Move : MonoBehaviour
             {
                 print("Moving 3");
 
-                // cmove resets to 0 here even though the constructor sets it to 1. This means
-                // waypoint 0 is the first target only after the first move.
+                // The next walk starts again at waypoint 0.
                 this.cmove = 0;
 
                 this.ChangeMode();
