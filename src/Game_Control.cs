@@ -141,10 +141,6 @@ public class Game_Control : MonoBehaviour
         gameMode = 4;
         cpuScript.isThrow = false;
         cpuScript.isSelect = false;
-        GameObject setups = null;
-        setups = GameObject.Find("setup");
-        // The setup object is destroyed only after Awake and CreatePlayers have read from it.
-        Object.Destroy(setups);
         // A missing mymusic key is treated as music on and saved as such.
         if (PlayerPrefs.GetString("mymusic") == "true")
             AudioListener.volume = 1;
@@ -310,6 +306,8 @@ public class Game_Control : MonoBehaviour
         // still allowed.
         Application.LoadLevel(1);
         Object.Destroy(gameObject);
+        // The setup object stays through the game, so that RestartButton finds the seats again.
+        Object.Destroy(GameObject.Find("setup"));
     }
 
     public virtual void RestartButton()
