@@ -44,7 +44,7 @@ public static class Program
         {
             string[] tag = words[0].Split('#');
             GameObject target = tag.Length == 2 ? GameObject.FindGameObjectsWithTag(tag[0])[int.Parse(tag[1]) - 1] : GameObject.Find(words[0]);
-            Engine.Send(target, words[1]);
+            Engine.Send(target ?? throw new ArgumentException("no active object " + words[0]), words[1]);
         }
         Engine.Frame();
     }
