@@ -1,7 +1,5 @@
 // Stand-in for the engine's assets, sound and animation (UnityEngine), not the engine: nothing is
 // drawn, played or animated; a sound writes its clip's name to the log.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Texture2D : Object
@@ -52,11 +50,8 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
         public void SetBool(string name, bool value)
         {
-            bools[name] = value;
         }
     }
 

@@ -110,11 +110,7 @@ namespace UnityEngine
             int level = pendingLevel;
             pendingLevel = -1;
             foreach (GameObject go in scene.ToArray())
-            {
-                Transform root = go.transform;
-                while (root.parent != null) root = root.parent;
-                if (!root.gameObject.kept) Remove(go);
-            }
+                if (go.transform.parent == null && !go.kept) Remove(go);
             Application.loadedLevel = level;
             loading = true;
             try { levels[level](); }
