@@ -46,7 +46,6 @@ public class Moving_Dice : MonoBehaviour
 
     public void OnMouseUp()
     {
-        isCpuPlaying = false;
         if ((Game_Control.gameMode == 4) && (Game_Control.winner == 0))
         {
             if (gameScript.players[Game_Control.turn] == 1)
@@ -54,6 +53,7 @@ public class Moving_Dice : MonoBehaviour
                 // Ignored while a roll is spinning, so repeated clicks cannot reroll.
                 if (!count)
                 {
+                    isCpuPlaying = false;
                     // Random.Range with ints excludes the upper bound, so this gives 1 to 6.
                     drop = Random.Range(1, 7);
                     count = true;
@@ -65,13 +65,13 @@ public class Moving_Dice : MonoBehaviour
     }
    public void rollDiceFtn()
     {
-        isCpuPlaying = false;
         if ((Game_Control.gameMode == 4) && (Game_Control.winner == 0))
         {
             if (gameScript.players[Game_Control.turn] == 1)
             {
                 if (!count)
                 {
+                    isCpuPlaying = false;
                     drop = Random.Range(1, 7);
                     count = true;
                 }
