@@ -18,8 +18,6 @@ public class Token_Move : MonoBehaviour
 
     public bool nearHome;
 
-    private GameObject oppToken;
-
     public int[] homeFields;
 
     public int[] skipFields;
@@ -99,9 +97,9 @@ public class Token_Move : MonoBehaviour
 
         this.FirstPos = this.transform.position;
 
-        this.gameScript = ((Game_Control)GameObject.Find("game").GetComponent<Game_Control>());
+        this.gameScript = GameObject.Find("game").GetComponent<Game_Control>();
 
-        this.cpuScript = ((Cpu_Control)GameObject.Find("CPU").GetComponent<Cpu_Control>());
+        this.cpuScript = GameObject.Find("CPU").GetComponent<Cpu_Control>();
 
         this.Changdir = false;
 
@@ -115,11 +113,9 @@ public class Token_Move : MonoBehaviour
         // still has space ahead of it.
         if (this.nearHome && this.pMode == 1)
         {
-            int remaining;
+            int remaining = this.fieldLimit - this.cField;
 
             int freeFields = 0;
-
-            remaining = this.fieldLimit - this.cField;
 
             if (remaining > 0)
             {
@@ -219,9 +215,7 @@ public class Token_Move : MonoBehaviour
         {
             if (Game_Control.winner == 0)
             {
-                string tag;
-
-                tag = this.gameObject.tag;
+                string tag = this.gameObject.tag;
 
                 if (tag == "P1")
                 {
@@ -289,18 +283,14 @@ public class Token_Move : MonoBehaviour
                 {
                     if (Game_Control.diceNo == 6)
                     {
-                        bool hasMove;
-
-                        hasMove = this.CheckForMove();
-
-                        if (hasMove)
+                        if (this.CheckForMove())
                         {
                             return;
                         }
 
                         this.moving = false;
 
-                        ((Camera_center)GameObject.FindGameObjectWithTag("MeraCamera").GetComponent(typeof(Camera_center))).target = null;
+                        GameObject.FindGameObjectWithTag("MeraCamera").GetComponent<Camera_center>().target = null;
 
                         Game_Control.gameMode = 4;
 
@@ -312,11 +302,7 @@ public class Token_Move : MonoBehaviour
                     }
                     else
                     {
-                        bool hasMove;
-
-                        hasMove = this.CheckForMove();
-
-                        if (hasMove)
+                        if (this.CheckForMove())
                         {
                             return;
                         }
@@ -412,37 +398,23 @@ public class Token_Move : MonoBehaviour
     }
 
     /// <summary>
-    /// Walks b steps forward from a. When a step lands on a skip field, that step and every later
+    /// Walks from start by steps. When a step lands on a skip field, that step and every later
     /// one jump 4 fields further, so the side entry is never stepped on. The result wraps above 56.
-    /// Example: a = 54, b = 4 with no skips gives 58, which wraps to 2.
+    /// Example: start = 54, steps = 4 with no skips gives 58, which wraps to 2.
     /// </summary>
-    public virtual int GetTargetField(int a, int b)
+    public virtual int GetTargetField(int start, int steps)
     {
-        bool skip = true;
+        int field = 0;
 
-        int field;
+        bool passedSkip = false;
 
-        field = default(int);
-
-        bool passedSkip;
-
-        passedSkip = default(bool);
-
-        bool isSkip;
-
-        isSkip = default(bool);
-
-        for (int i = 1; i <= b; i++)
+        for (int i = 1; i <= steps; i++)
         {
-            field = a + i;
-
-            isSkip = this.CheckField(field);
-
-            bool check = isSkip;
+            field = start + i;
 
             // passedSkip stays true after the first skip, so every later step also carries the +4
             // offset.
-            if (check == skip)
+            if (this.CheckField(field))
             {
                 field = field + 4;
 
@@ -450,12 +422,9 @@ public class Token_Move : MonoBehaviour
             }
             else
             {
-                if (check == false)
+                if (passedSkip)
                 {
-                    if (passedSkip)
-                    {
-                        field = field + 4;
-                    }
+                    field = field + 4;
                 }
             }
 
@@ -495,19 +464,13 @@ public class Token_Move : MonoBehaviour
         {
             if (Game_Control.f[RuntimeServices.UnboxInt32(this.FL[i])] == 0)
             {
-                Vector3 position;
-
-                position = GameObject.FindWithTag(this.FL[i].ToString()).transform.position;
+                Vector3 position = GameObject.FindWithTag(this.FL[i].ToString()).transform.position;
 
                 this.moveList.Add(position);
             }
         }
 
-        int lastField;
-
-        lastField = default(int);
-
-        lastField = RuntimeServices.UnboxInt32(this.FL[this.FL.length - 1]);
+        int lastField = RuntimeServices.UnboxInt32(this.FL[this.FL.length - 1]);
 
         if (Game_Control.f[lastField] != 0 && Game_Control.f[lastField] != Game_Control.turn)
         {
@@ -515,11 +478,9 @@ public class Token_Move : MonoBehaviour
 
             this.toEatF = lastField;
 
-            Vector3 vector;
+            Vector3 position = GameObject.FindWithTag(lastField.ToString()).transform.position;
 
-            vector = GameObject.FindWithTag(lastField.ToString()).transform.position;
-
-            this.moveList.Add(vector);
+            this.moveList.Add(position);
         }
 
         this.startPos = this.transform.position;
@@ -544,31 +505,15 @@ public class Token_Move : MonoBehaviour
     /// </summary>
     public virtual void CreateMoveList()
     {
-        bool skip = true;
-
-        bool isSkip;
-
-        isSkip = default(bool);
-
-        int field;
-
-        field = default(int);
-
-        bool passedSkip;
-
-        passedSkip = default(bool);
+        bool passedSkip = false;
 
         this.FL = new Array();
 
         for (int i = 1; i <= Game_Control.diceNo; i++)
         {
-            field = this.cField + i;
+            int field = this.cField + i;
 
-            isSkip = this.CheckField(field);
-
-            bool check = isSkip;
-
-            if (check == skip)
+            if (this.CheckField(field))
             {
                 field = field + 4;
 
@@ -576,12 +521,9 @@ public class Token_Move : MonoBehaviour
             }
             else
             {
-                if (check == false)
+                if (passedSkip)
                 {
-                    if (passedSkip)
-                    {
-                        field = field + 4;
-                    }
+                    field = field + 4;
                 }
             }
 
@@ -613,8 +555,6 @@ public class Token_Move : MonoBehaviour
     {
         int target;
 
-        target = default(int);
-
         // A token in base can move only on a six and only when its start field is not held by one
         // of the player's own tokens.
         if (this.pMode == 0)
@@ -639,11 +579,7 @@ public class Token_Move : MonoBehaviour
 
             if (!this.nearHome)
             {
-                int field;
-
-                field = default(int);
-
-                field = this.GetTargetField(this.cField, Game_Control.diceNo);
+                int field = this.GetTargetField(this.cField, Game_Control.diceNo);
 
                 return Game_Control.f[field] != p;
             }
@@ -668,11 +604,8 @@ public class Token_Move : MonoBehaviour
 
         float tempy;
 
-        tempy = default(float);
-
         Vector3 tempVec;
 
-        tempVec = default(Vector3);
         if (this.counter < 1f)
         {
             // At a rate of 1.5 per second each segment takes about 0.67 s. The y value is fixed at
@@ -822,105 +755,83 @@ public class Token_Move : MonoBehaviour
     }
 
     /// <summary>
-    /// Finds the token of player a standing on field b, plays its hit and death animations, and
+    /// Finds the token of player standing on field, plays its hit and death animations, and
     /// then puts it back in its base with its progress cleared. Base positions are taken only from
     /// p1base and p3base.
     /// </summary>
-    public virtual IEnumerator EatPiece(int a, int b)
+    public virtual IEnumerator EatPiece(int player, int field)
     {
-        string ts = null;
-        switch (a)
+        string tag = null;
+        switch (player)
         {
             case 1:
 
-                ts = "P1";
+                tag = "P1";
 
                 break;
 
             case 2:
 
-                ts = "P2";
+                tag = "P2";
 
                 break;
 
             case 3:
 
-                ts = "P3";
+                tag = "P3";
 
                 break;
 
             case 4:
 
-                ts = "P4";
+                tag = "P4";
 
                 break;
         }
 
-        GameObject[] gos = null;
+        GameObject[] tokens = GameObject.FindGameObjectsWithTag(tag);
 
-        gos = GameObject.FindGameObjectsWithTag(ts);
-
-        int p;
-
-        p = 0;
-
-        for (GameObject[] x = gos; p < x.Length; p++)
+        for (int i = 0; i < tokens.Length; i++)
         {
-            int tv;
-
-            tv = default(int);
-
-            tv = x[p].GetComponent<Token_Move>().cField;
-
-            if (tv == b)
+            if (tokens[i].GetComponent<Token_Move>().cField == field)
             {
-                (((Animator)x[p].transform.GetChild(0).GetComponent(typeof(Animator)))).SetBool("getHitAnim", true);
+                tokens[i].transform.GetChild(0).GetComponent<Animator>().SetBool("getHitAnim", true);
 
-                (((Animator)x[p].transform.GetChild(0).GetComponent(typeof(Animator)))).SetBool("idleAnim", false);
+                tokens[i].transform.GetChild(0).GetComponent<Animator>().SetBool("idleAnim", false);
 
                 yield return new WaitForSeconds(0.767f);
 
-                (((Animator)x[p].transform.GetChild(0).GetComponent(typeof(Animator)))).SetBool("getHitAnim", false);
+                tokens[i].transform.GetChild(0).GetComponent<Animator>().SetBool("getHitAnim", false);
 
-                (((Animator)x[p].transform.GetChild(0).GetComponent(typeof(Animator)))).SetBool("deathAnim", true);
+                tokens[i].transform.GetChild(0).GetComponent<Animator>().SetBool("deathAnim", true);
 
                 yield return new WaitForSeconds(0.8f);
 
-                (((Animator)x[p].transform.GetChild(0).GetComponent(typeof(Animator)))).SetBool("sitAnim", true);
+                tokens[i].transform.GetChild(0).GetComponent<Animator>().SetBool("sitAnim", true);
 
                 // Clearing cField, road, nearHome and pMode returns the rival to the state it had
                 // at the start.
-                x[p].GetComponent<Token_Move>().cField = 0;
+                tokens[i].GetComponent<Token_Move>().cField = 0;
 
-                x[p].GetComponent<Token_Move>().road = 0;
+                tokens[i].GetComponent<Token_Move>().road = 0;
 
-                x[p].GetComponent<Token_Move>().nearHome = false;
+                tokens[i].GetComponent<Token_Move>().nearHome = false;
 
-                x[p].GetComponent<Token_Move>().pMode = 0;
+                tokens[i].GetComponent<Token_Move>().pMode = 0;
 
-                int bp;
+                int baseIndex = tokens[i].GetComponent<Token_Move>().baseField;
 
-                bp = default(int);
+                string baseName = null;
 
-                string bs = null;
-
-                Vector3 bpos;
-
-                bpos = default(Vector3);
-
-                bp = x[p].GetComponent<Token_Move>().baseField;
-
-                int idx_fc = a;
-
-                if (idx_fc == 1)
+                if (player == 1)
                 {
-                    bs = this.gameScript.p1base[bp];
+                    baseName = this.gameScript.p1base[baseIndex];
                 }
                 else
                 {
-                    if (idx_fc == 3)
+                    if (player == 3)
                     {
-                        bs = this.gameScript.p3base[bp];
+                        baseName = this.gameScript.p3base[baseIndex];
                     }
                 }
 
@@ -930,9 +841,7 @@ public class Token_Move : MonoBehaviour
 
                 this.AnimContr.SetBool("walkAnim", true);
 
-                bpos = GameObject.Find(bs).transform.position;
-
-                x[p].transform.position = bpos;
+                tokens[i].transform.position = GameObject.Find(baseName).transform.position;
 
                 this.toEatP = 0;
 
@@ -952,8 +861,6 @@ public class Token_Move : MonoBehaviour
 
         if (Game_Control.diceNo == 6)
         {
-            this.moving = false;
-
             Game_Control.throwNo = 1;
 
             Game_Control.gameMode = 4;
@@ -971,8 +878,6 @@ public class Token_Move : MonoBehaviour
     public virtual void ChangePlayer()
     {
         int next;
-
-        next = default(int);
 
         // Searches up to four seats ahead with wrap-around, so 4 + 1 becomes 1. It stops at the
         // first seat whose players value is 1 or 2; other values count as empty seats.
@@ -1004,15 +909,13 @@ public class Token_Move : MonoBehaviour
         this.cpuScript.isSelect = false;
     }
 
-    public virtual void CheckThrowNo(int a)
+    public virtual void CheckThrowNo(int player)
     {
-        int activeCount;
-
-        activeCount = default(int);
+        int activeCount = 0;
 
         string name = null;
 
-        switch (a)
+        switch (player)
         {
             case 1:
 
@@ -1039,34 +942,16 @@ public class Token_Move : MonoBehaviour
                 break;
         }
 
-        GameObject[] ua = null;
+        GameObject[] tokens = GameObject.FindGameObjectsWithTag(name);
 
-        ua = GameObject.FindGameObjectsWithTag(name);
-
-        GameObject[] tokens;
-
-        int count;
-
-        int i = 0;
-
-        tokens = ua;
-
-        count = tokens.Length;
-
-        while (i < count)
+        for (int i = 0; i < tokens.Length; i++)
         {
-            int mode;
-
-            mode = default(int);
-
-            mode = tokens[i].GetComponent<Token_Move>().pMode;
+            int mode = tokens[i].GetComponent<Token_Move>().pMode;
 
             if (mode == 1)
             {
                 activeCount++;
             }
-
-            i++;
         }
 
         // A player with no token on the board gets 3 throws to try for a six; otherwise the player
@@ -1083,17 +968,15 @@ public class Token_Move : MonoBehaviour
 
     public virtual bool CheckForMove()
     {
-        int pno;
+        int pno = 0;
 
-        pno = default(int);
-
-        GameObject[] ua = null;
+        GameObject[] tokens = null;
 
         switch (Game_Control.turn)
         {
             case 1:
 
-                ua = GameObject.FindGameObjectsWithTag("P1");
+                tokens = GameObject.FindGameObjectsWithTag("P1");
 
                 pno = 1;
 
@@ -1101,7 +984,7 @@ public class Token_Move : MonoBehaviour
 
             case 2:
 
-                ua = GameObject.FindGameObjectsWithTag("P2");
+                tokens = GameObject.FindGameObjectsWithTag("P2");
 
                 pno = 2;
 
@@ -1109,7 +992,7 @@ public class Token_Move : MonoBehaviour
 
             case 3:
 
-                ua = GameObject.FindGameObjectsWithTag("P3");
+                tokens = GameObject.FindGameObjectsWithTag("P3");
 
                 pno = 3;
 
@@ -1117,26 +1000,16 @@ public class Token_Move : MonoBehaviour
 
             case 4:
 
-                ua = GameObject.FindGameObjectsWithTag("P4");
+                tokens = GameObject.FindGameObjectsWithTag("P4");
 
                 pno = 4;
 
                 break;
         }
 
-        bool canMove;
-
-        canMove = default(bool);
-
-        GameObject[] tokens;
-
-        int i = 0;
-
-        tokens = ua;
-
-        for (int count = tokens.Length; i < count; i++)
+        for (int i = 0; i < tokens.Length; i++)
         {
-            canMove = tokens[i].GetComponent<Token_Move>().CanIMove(Game_Control.diceNo, pno);
+            bool canMove = tokens[i].GetComponent<Token_Move>().CanIMove(Game_Control.diceNo, pno);
 
             if (canMove)
             {
@@ -1152,20 +1025,12 @@ public class Token_Move : MonoBehaviour
     /// </summary>
     public virtual int GetCPUHouseDist()
     {
-        int result;
-
-        result = default(int);
-
-        result = this.roadEnd - this.road;
-
-        return result;
+        return this.roadEnd - this.road;
     }
 
     public virtual bool CanCPUEat()
     {
         int target;
-
-        target = default(int);
 
         if (!this.nearHome)
         {
@@ -1197,8 +1062,6 @@ public class Token_Move : MonoBehaviour
     public virtual bool CanCPUMove()
     {
         int target;
-
-        target = default(int);
 
         if (!this.nearHome)
         {
@@ -1232,15 +1095,9 @@ public class Token_Move : MonoBehaviour
     /// </summary>
     public virtual bool IsCPUHouse()
     {
-        int target;
+        int target = this.GetTargetField(this.cField, Game_Control.diceNo);
 
-        target = default(int);
-
-        target = this.GetTargetField(this.cField, Game_Control.diceNo);
-
-        int i;
-
-        for (i = 0; i < 4; i++)
+        for (int i = 0; i < 4; i++)
         {
             if (target == this.homeFields[i])
             {
