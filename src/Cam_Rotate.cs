@@ -30,11 +30,9 @@ public class Cam_Rotate : MonoBehaviour
 
         if (Game_Control.winner != 0 && target != null)
         {
-            Quaternion rotate = default(Quaternion);
-            rotate = Quaternion.LookRotation(target.position - transform.position);
+            Quaternion rotate = Quaternion.LookRotation(target.position - transform.position);
             transform.rotation = Quaternion.Slerp(transform.rotation, rotate, Time.deltaTime * damping);
-            float distance = default(float);
-            distance = Vector3.Distance(transform.position, transArray[Game_Control.winner].position);
+            float distance = Vector3.Distance(transform.position, transArray[Game_Control.winner].position);
             // Moves forward only while farther than dist from the winner's marker; dist is set in
             // the Inspector.
             if (distance > dist) transform.Translate(0, 0, 50 * Time.deltaTime);

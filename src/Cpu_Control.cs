@@ -41,7 +41,7 @@ public class Cpu_Control : MonoBehaviour
                     if (counter < throwDelay)
                     {
                         // counter delays the throw by throwDelay seconds of game time.
-                        counter += 1 * Time.deltaTime;
+                        counter += Time.deltaTime;
                     }
                     else
                     {
@@ -75,7 +75,7 @@ public class Cpu_Control : MonoBehaviour
             {
                 if (counter < selectDelay)
                 {
-                    counter += 1 * Time.deltaTime;
+                    counter += Time.deltaTime;
                 }
                 else
                 {
@@ -93,8 +93,7 @@ public class Cpu_Control : MonoBehaviour
     /// </summary>
     public virtual void SelectPiece()
     {
-        int[] scores = null;
-        scores = new int[4];
+        int[] scores = new int[4];
         int score = default(int);
         int bestScore = default(int);
         int bestPiece = default(int);
@@ -152,7 +151,7 @@ public class Cpu_Control : MonoBehaviour
     /// + canEat + inHouse + road*roadValue, counting only the bonuses that apply. Example: road 10,
     /// roadValue 2, no bonuses gives 120.
     /// </summary>
-    public virtual int GetPieceScore(GameObject a)
+    public virtual int GetPieceScore(GameObject piece)
     {
         int score = default(int);
         int mode = default(int);
@@ -161,8 +160,7 @@ public class Cpu_Control : MonoBehaviour
         int road = default(int);
         bool home = default(bool);
         int field = default(int);
-        Token_Move token = null;
-        token = a.GetComponent<Token_Move>();
+        Token_Move token = piece.GetComponent<Token_Move>();
         mode = token.pMode;
         // pMode 2 is never scored.
         if (mode != 2)

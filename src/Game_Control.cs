@@ -198,10 +198,8 @@ public class Game_Control : MonoBehaviour
             p1pieces = new GameObject[4];
             for (i = 1; i <= 4; i++)
             {
-                Vector3 pos = default(Vector3);
-                GameObject go = null;
-                pos = GameObject.Find(p1base[i]).transform.position;
-                go = (GameObject)Instantiate(p1o, pos, Quaternion.Euler(270, 0, 0));
+                Vector3 pos = GameObject.Find(p1base[i]).transform.position;
+                GameObject go = (GameObject)Instantiate(p1o, pos, Quaternion.Euler(270, 0, 0));
                 p1start[i] = 1;
                 p1pieces[i - 1] = go;
                 go.GetComponent<Token_Move>().baseField = i;
@@ -273,22 +271,19 @@ public class Game_Control : MonoBehaviour
     /// With no token on the board (pMode 1) the player gets 3 throws to roll a 6; otherwise 1. Only
     /// players 1 and 3 get a tag here.
     /// </summary>
-    public virtual void CheckThrowNo(int a)
+    public virtual void CheckThrowNo(int player)
     {
         int pm1 = default(int);
         string p = null;
-        int player = a;
         if (player == 1)
             p = "P1";
         else
             if (player == 3)
             p = "P3";
-        GameObject[] pieces = null;
-        pieces = GameObject.FindGameObjectsWithTag(p);
+        GameObject[] pieces = GameObject.FindGameObjectsWithTag(p);
         foreach (GameObject instance in pieces)
         {
-            int mode = default(int);
-            mode = instance.GetComponent<Token_Move>().pMode;
+            int mode = instance.GetComponent<Token_Move>().pMode;
             if (mode == 1)
                 pm1 += 1;
         }
@@ -322,7 +317,7 @@ public class Game_Control : MonoBehaviour
     public virtual void OnGUI()
     {
         GUI.skin = ludoSkin;
-        if ((winner != 0) && (winner == 1))
+        if (winner == 1)
         {
             allParticle.SetActive(true);
             maincamera.SetActive(true);
@@ -339,7 +334,7 @@ public class Game_Control : MonoBehaviour
             pause.SetActive(false);
         }
         else
-            if ((winner != 0) && (winner == 3))
+            if (winner == 3)
         {
             allParticle.SetActive(true);
             maincamera.SetActive(true);
@@ -364,9 +359,7 @@ public class Game_Control : MonoBehaviour
     public virtual void CheckForWinner()
     {
         int w1 = default(int);
-        int w2 = default(int);
         int w3 = default(int);
-        int w4 = default(int);
         int start = default(int);
         int place = default(int);
         start = 53;

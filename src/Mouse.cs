@@ -16,7 +16,7 @@ public class Mouse : MonoBehaviour {
 		if (isshow==true)
 		{
 			Vector2 mousePosition=Event.current.mousePosition;
-			GUI.DrawTexture(new Rect(mousePosition.x-(float)(crosshairTexture.width/2),mousePosition.y-(float)(crosshairTexture.height/2),(float)(crosshairTexture.width/2),(float)(crosshairTexture.height/2)),crosshairTexture);
+			GUI.DrawTexture(new Rect(mousePosition.x-crosshairTexture.width/2,mousePosition.y-crosshairTexture.height/2,crosshairTexture.width/2,crosshairTexture.height/2),crosshairTexture);
 		}
 	}
 	

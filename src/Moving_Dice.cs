@@ -24,12 +24,11 @@ public class Moving_Dice : MonoBehaviour
 
     public virtual void Update()
     {
-        bool tt = true;
         // The roll state and value are written to PlayerPrefs every frame for other scripts to
         // read.
         PlayerPrefs.SetString("DiceCount", string.Empty + count);
         PlayerPrefs.SetInt("diceNo", drop);
-        if (count == tt)
+        if (count)
         {
             // At 10 per second, the spin lasts about 1 second before the face is set.
             counter += 10 * Time.deltaTime;
@@ -99,8 +98,7 @@ public class Moving_Dice : MonoBehaviour
     /// </summary>
     public virtual void SetDice()
     {
-        int tx = default(int);
-        tx = drop;
+        int tx = drop;
         if (tx == 1)
             transform.eulerAngles = new Vector3(0, 135, 180);
         else
@@ -146,9 +144,7 @@ public class Moving_Dice : MonoBehaviour
     /// </summary>
     public virtual void ChangeMode()
     {
-        bool checkMove = default(bool);
-        checkMove = CheckForMove();
-        if (checkMove)
+        if (CheckForMove())
         {
             Game_Control.gameMode = 3;
             cpuScript.isSelect = false;

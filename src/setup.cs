@@ -114,9 +114,7 @@ public class setup : MonoBehaviour
 
     public virtual IEnumerator loadlevel()
     {
-        int ia;
-
-        ia = 0;
+        int ia = 0;
 
         // Waits about 100 frames so the loading panel is shown before the scene changes to index
         // 3.
@@ -150,7 +148,7 @@ public class setup : MonoBehaviour
             }
         }
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         if (this.isloading)
         {
@@ -180,7 +178,7 @@ public class setup : MonoBehaviour
             }
         }
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         if (this.gTurn > 0)
         {
@@ -204,7 +202,7 @@ public class setup : MonoBehaviour
     {
         print("back butotn ads");
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         PlayerPrefs.SetInt("Back", 1);
 
@@ -217,7 +215,7 @@ public class setup : MonoBehaviour
     {
         this.c = setup.p1set;
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         setup.p1set = this.SelectPlayer(this.c, -1);
 
@@ -228,7 +226,7 @@ public class setup : MonoBehaviour
     {
         this.c = setup.p1set;
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         setup.p1set = this.SelectPlayer(this.c, 1);
 
@@ -239,7 +237,7 @@ public class setup : MonoBehaviour
     {
         this.c = setup.p2set;
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         setup.p2set = this.SelectPlayer(this.c, -1);
 
@@ -250,7 +248,7 @@ public class setup : MonoBehaviour
     {
         this.c = setup.p2set;
 
-        (((AudioSource)this.audio)).PlayOneShot(this.navSound);
+        this.audio.PlayOneShot(this.navSound);
 
         setup.p2set = this.SelectPlayer(this.c, 1);
 
